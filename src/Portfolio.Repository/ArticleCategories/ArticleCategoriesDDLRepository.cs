@@ -9,7 +9,7 @@ namespace Portfolio.Repository.ArticleCategories
     {
         public ArticleCategoriesDDLRepository() { }
 
-        public ArticleCategoriesDDLRepository(System.Data.Objects.ObjectContext context):base(context){}
+        public ArticleCategoriesDDLRepository(System.Data.Entity.Core.Objects.ObjectContext context):base(context){}
 
         public List<ArticleCategoriesDDLFormV> GetArticleCategoriesDDLFormByNotArticleCategoryID(int pArticleCategoryID)
         {

@@ -3,7 +3,7 @@ using Portfolio.Repository.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 
 using System.Linq.Expressions;
 using Portfolio.Repository.Interfaces;

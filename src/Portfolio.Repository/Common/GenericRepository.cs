@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Portfolio.Entities;
-using System.Data.Objects;
+using System.Data.Entity.Core;
+using System.Data.Entity.Core.Objects;
 using System.Linq.Expressions;
 using Portfolio.Repository.Interfaces;
 

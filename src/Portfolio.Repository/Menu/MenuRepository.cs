@@ -10,7 +10,7 @@ namespace Portfolio.Repository.Menu
 {
     public class MenuRepository : GenericRepository, IMenuRepository
     {
-        public MenuRepository(System.Data.Objects.ObjectContext context) : base(context) { }
+        public MenuRepository(System.Data.Entity.Core.Objects.ObjectContext context) : base(context) { }
 
         public IList<MenuTopView> GetMenuItemsByActiveFlag()
         {

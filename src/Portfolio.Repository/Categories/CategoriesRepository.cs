@@ -1,11 +1,10 @@
 using System.Collections.Generic;
 using System.Data.Entity;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Linq;
 using Portfolio.Entities;
 using Portfolio.Repository.Common;
 using Portfolio.Repository.Interfaces;
-using Portfolio.Repository.Utility;
 
 namespace Portfolio.Repository.Categories
 {

@@ -1,0 +1,8 @@
+namespace Portfolio.Entities
+{
+    public class ArticleCategoriesDDLFormV
+    {
+        public int ArticleCategoryID { get; set; }
+        public int SeqAllCategory { get; set; }
+    }
+}

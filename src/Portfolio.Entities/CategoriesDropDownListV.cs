@@ -1,0 +1,7 @@
+namespace Portfolio.Entities
+{
+    public class CategoriesDropDownListV
+    {
+        public int ArticleCategoryID { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Portfolio.Entities
+{
+    public class MenuTopArticleV
+    {
+        public int MenuItemID { get; set; }
+        public int ArticleID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Portfolio.Entities
+{
+    public class MenuTopView
+    {
+        public int MenuItemID { get; set; }
+    }
+}
