@@ -118,6 +118,7 @@ namespace Portfolio.Repository.Common
 
         public void Attach<TEntity>(TEntity entity) where TEntity : class
         {
+            _context.AttachTo(GetEntityName<TEntity>(), entity);
         }
 
         public Int32 Update<TEntity>(TEntity entity) where TEntity : class
