@@ -63,7 +63,8 @@ namespace Stubs
                 {
                     return "DELETE FROM " + sql.Substring(7);
                 }
-                return Regex.Replace(sql, @"^SELECT TOP \((\d+)\)(.*)$", "SELECT$2 LIMIT $1", RegexOptions.Singleline);
+                Match top = Regex.Match(sql, @"TOP \((\d+)\) ");
+                return top.Success ? sql.Remove(top.Index, top.Length) + " LIMIT " + top.Groups[1].Value : sql;
             }
         }
     }
