@@ -34,18 +34,19 @@ namespace Stubs
 
         private class SqliteCommandDefinition : DbCommandDefinition
         {
-            private readonly DbCommandDefinition _sqlServer;
+            private readonly DbCommand _sqlServer;
+            private readonly string _sqlite;
 
             public SqliteCommandDefinition(DbCommandDefinition sqlServer)
             {
-                _sqlServer = sqlServer;
+                _sqlServer = sqlServer.CreateCommand();
+                _sqlite = ToSqlite(_sqlServer.CommandText);
             }
 
             public override DbCommand CreateCommand()
             {
-                DbCommand sqlServer = _sqlServer.CreateCommand();
-                var command = new SqliteCommand(ToSqlite(sqlServer.CommandText));
-                foreach (DbParameter parameter in sqlServer.Parameters)
+                var command = new SqliteCommand(_sqlite);
+                foreach (DbParameter parameter in _sqlServer.Parameters)
                 {
                     command.Parameters.Add(new SqliteParameter { ParameterName = parameter.ParameterName, DbType = parameter.DbType, Direction = parameter.Direction, Value = parameter.Value });
                 }
