@@ -41,7 +41,7 @@ namespace Portfolio.Repository.Common
 
         private string GetEntityName<TEntity>() where TEntity : class
         {
-            return string.Format("{0}", this._pluralizer.Pluralize(typeof(TEntity).Name));
+            return this._pluralizer.Pluralize(typeof(TEntity).Name);
         }
 
         #endregion
@@ -50,14 +50,12 @@ namespace Portfolio.Repository.Common
 
         public IQueryable<TEntity> GetQuery<TEntity>() where TEntity : class
         {
-            var query = _context.CreateQuery<TEntity>(GetEntityName<TEntity>());
-            return query;
+            return _context.CreateQuery<TEntity>(GetEntityName<TEntity>());
         }
 
         public IQueryable<TEntity> Fetch<TEntity>() where TEntity : class
         {
-            var query = _context.CreateObjectSet<TEntity>();
-            return query;
+            return _context.CreateObjectSet<TEntity>();
         }
 
         #endregion
@@ -124,15 +122,13 @@ namespace Portfolio.Repository.Common
         public Int32 Update<TEntity>(TEntity entity) where TEntity : class
         {
             object foundEntity;
-            Int32 returnvalue;
             EntityKey key = _context.CreateEntityKey(GetEntityName<TEntity>(), entity);
             if (_context.TryGetObjectByKey(key, out foundEntity))
             {
                 _context.ApplyCurrentValues(key.EntitySetName, entity);
             }
             _context.SaveChanges();
-            returnvalue = (Int32) key.EntityKeyValues[0].Value;
-            return returnvalue;
+            return (Int32) key.EntityKeyValues[0].Value;
         }
 
 
